@@ -1,0 +1,58 @@
+using System.Collections.Generic;
+using System.Web;
+using System.ComponentModel.DataAnnotations;
+using System.Data.Entity;
+using System.Web.Mvc;
+
+namespace InvoiceManagerWeb.Models
+{
+    public class Item
+    {
+        private int pricePerQ;
+        private int price;
+        [Display(Name = "ID")]
+        public int ID { get; set; }
+        [Display(Name = "Název/popis")]
+        public string Description { get; set; }
+        [Display(Name = "Množství")]
+        public int Quantity { get; set; }
+        [Display(Name = "Cena za jednotku")]
+        public int PricePerQ { 
+            get {
+                return pricePerQ;
+            }
+            // Price is computed only here, so set Quantity before PricePerQ: with Quantity 3 and
+            // PricePerQ 50, Price is 150, but the reverse order leaves 0.
+            set {
+                pricePerQ = value;
+                price = pricePerQ * Quantity;
+            }
+        }
+        /// <summary>
+        /// Read-only, so Entity Framework does not map it and a loaded Item reports the value
+        /// computed while its properties were set.
+        /// </summary>
+        [Display(Name = "Cena celkem")]
+        public int Price {
+            get {
+                return price;
+            }
+        }
+
+        public static SelectList createList()
+        {
+            ItemContext c = new ItemContext();
+            List<Item> l = new List<Item>();
+            // A null first entry gives an empty option so that no item can be picked.
+            l.Add(null);
+            // Enumerating the DbSet loads every item from the database.
+            l.AddRange(c.Items);
+            return new SelectList(l, "ID", "Description");
+        }
+    }
+
+    public class ItemContext : DbContext
+    {
+        public DbSet<Item> Items { get; set; }
+    }
+}
