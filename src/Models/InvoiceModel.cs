@@ -25,10 +25,7 @@ namespace InvoiceManagerWeb.Models
         public int Item3 { get; set; }
         [Display(Name = "Položka 4")]
         public int Item4 { get; set; }
-        /// <summary>
-        /// Property Item5 backs the fifth column even though its label differs.
-        /// </summary>
-        [Display(Name = "Položka 15")]
+        [Display(Name = "Položka 5")]
         public int Item5 { get; set; }
         [Display(Name="Datum vytvoření")]
         [DataType(DataType.Date)]

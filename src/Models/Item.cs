@@ -9,7 +9,6 @@ namespace InvoiceManagerWeb.Models
     public class Item
     {
         private int pricePerQ;
-        private int price;
         [Display(Name = "ID")]
         public int ID { get; set; }
         [Display(Name = "Název/popis")]
@@ -21,21 +20,18 @@ namespace InvoiceManagerWeb.Models
             get {
                 return pricePerQ;
             }
-            // Price is computed only here, so set Quantity before PricePerQ: with Quantity 3 and
-            // PricePerQ 50, Price is 150, but the reverse order leaves 0.
             set {
                 pricePerQ = value;
-                price = pricePerQ * Quantity;
             }
         }
         /// <summary>
-        /// Read-only, so Entity Framework does not map it and a loaded Item reports the value
-        /// computed while its properties were set.
+        /// Read-only, so Entity Framework does not map it; computed from Quantity and PricePerQ
+        /// whenever it is read.
         /// </summary>
         [Display(Name = "Cena celkem")]
         public int Price {
             get {
-                return price;
+                return pricePerQ * Quantity;
             }
         }
 
