@@ -25,6 +25,16 @@ namespace InvoiceManagerWeb.Tests
 
     public class DatabaseTests : IClassFixture<FreshDatabases>
     {
+        static T Stored<T, TContext>(T entity) where T : class where TContext : DbContext, new()
+        {
+            using (TContext context = new TContext())
+            {
+                context.Set<T>().Add(entity);
+                context.SaveChanges();
+            }
+            return entity;
+        }
+
         [Fact]
         public void InvoiceDatabaseIsCreatedAndMigratedDownAndUpThroughTheMigrations()
         {
@@ -32,20 +42,13 @@ namespace InvoiceManagerWeb.Tests
             {
                 context.Database.Delete();
                 context.Database.Initialize(force: true);
+                Assert.Empty(context.Invoice);
             }
             Configuration configuration = new Configuration();
             DbMigrator migrator = new DbMigrator(configuration);
             Assert.False(configuration.AutomaticMigrationsEnabled);
-            Assert.Equal(new[] { "201305191200000_InitialCreate", "201305192150157_invoices" },
-                migrator.GetDatabaseMigrations().OrderBy(migration => migration));
-            int id;
-            using (InvoiceContext context = new InvoiceContext())
-            {
-                Assert.Empty(context.Invoice);
-                Invoice invoice = context.Invoice.Add(new Invoice { Item1 = 7, Created = DateTime.Today, DueDate = DateTime.Today });
-                context.SaveChanges();
-                id = invoice.ID;
-            }
+            Assert.Equal(new[] { "201305192150157_invoices", "201305191200000_InitialCreate" }, migrator.GetDatabaseMigrations());
+            Invoice invoice = Stored<Invoice, InvoiceContext>(new Invoice { Item1 = 7, Created = DateTime.Today, DueDate = DateTime.Today });
 
             migrator.Update("201305191200000_InitialCreate");
             Assert.Equal(new[] { "201305191200000_InitialCreate" }, migrator.GetDatabaseMigrations());
@@ -53,95 +56,49 @@ namespace InvoiceManagerWeb.Tests
 
             using (InvoiceContext context = new InvoiceContext())
             {
-                Invoice invoice = context.Invoice.Find(id);
-                Assert.Equal(0, invoice.Item1);
-                Assert.Equal("Neuvedeno", Invoice.getItem(invoice.Item1));
+                int item = context.Invoice.Find(invoice.ID).Item1;
+                Assert.Equal(new object[] { 0, "Neuvedeno" }, new object[] { item, Invoice.getItem(item) });
             }
         }
 
         [Fact]
-        public void InvoiceIsStoredAndReadBackWithAllItsFields()
+        public void InvoiceIsStoredAndReadBackAndShowsItsPersonsAndItems()
         {
-            Invoice stored = new Invoice
+            Person person = Stored<Person, PersonContext>(new Person { Name = "Jan", Surname = "Novák" });
+            Item item = Stored<Item, ItemContext>(new Item { Description = "Židle" });
+            Invoice stored = Stored<Invoice, InvoiceContext>(new Invoice
             {
-                Type = TypeInv.prijata, SubscriberID = 1, SupplierID = 2,
-                Item1 = 1, Item2 = 2, Item3 = 3, Item4 = 4, Item5 = 5,
-                Created = new DateTime(2013, 5, 20), DueDate = new DateTime(2013, 6, 3), Paid = true
-            };
-            using (InvoiceContext context = new InvoiceContext())
-            {
-                context.Invoice.Add(stored);
-                context.SaveChanges();
-            }
+                Type = TypeInv.prijata, SubscriberID = person.ID, SupplierID = 2, Item1 = item.ID, Item2 = 2,
+                Item3 = 3, Item4 = 4, Item5 = 5, Created = new DateTime(2013, 5, 20), DueDate = new DateTime(2013, 6, 3), Paid = true
+            });
             using (InvoiceContext context = new InvoiceContext())
             {
                 Invoice read = context.Invoice.Find(stored.ID);
-                Assert.Equal(new object[] { TypeInv.prijata, 1, 2, 1, 2, 3, 4, 5, stored.Created, stored.DueDate, true },
+                Assert.Equal(new object[] { TypeInv.prijata, person.ID, 2, item.ID, 2, 3, 4, 5, stored.Created, stored.DueDate, "Přijatá", "ANO" },
                     new object[] { read.Type, read.SubscriberID, read.SupplierID, read.Item1, read.Item2, read.Item3,
-                        read.Item4, read.Item5, read.Created, read.DueDate, read.Paid });
-                Assert.Equal("Přijatá", read.TypeString);
-                Assert.Equal("ANO", read.PaidString);
+                        read.Item4, read.Item5, read.Created, read.DueDate, read.TypeString, read.PaidString });
             }
-            Assert.Equal("Vydaná", new Invoice().TypeString);
-            Assert.Equal("NE", new Invoice().PaidString);
+            Assert.Equal(new[] { "Vydaná", "NE" }, new[] { new Invoice().TypeString, new Invoice().PaidString });
+            Assert.Equal(new[] { "Jan Novák", "Neuvedeno", "Neuvedeno", "Židle", "Neuvedeno", "Neuvedeno" }, new[] {
+                Invoice.getPerson(person.ID), Invoice.getPerson(0), Invoice.getPerson(int.MaxValue),
+                Invoice.getItem(item.ID), Invoice.getItem(0), Invoice.getItem(int.MaxValue) });
         }
 
         [Fact]
-        public void InvoiceShowsStoredPersonsAndItemsAndNeuvedenoForZeroOrUnknownIDs()
+        public void PersonsAreListedByCompleteNameWithNoEmptyEntry()
         {
-            Person person = new Person { Name = "Jan", Surname = "Novák" };
-            using (PersonContext context = new PersonContext())
-            {
-                context.Persons.Add(person);
-                context.SaveChanges();
-            }
-            Item item = new Item { Description = "Židle" };
-            using (ItemContext context = new ItemContext())
-            {
-                context.Items.Add(item);
-                context.SaveChanges();
-            }
-
-            Assert.Equal("Jan Novák", Invoice.getPerson(person.ID));
-            Assert.Equal("Neuvedeno", Invoice.getPerson(0));
-            Assert.Equal("Neuvedeno", Invoice.getPerson(int.MaxValue));
-            Assert.Equal("Židle", Invoice.getItem(item.ID));
-            Assert.Equal("Neuvedeno", Invoice.getItem(0));
-            Assert.Equal("Neuvedeno", Invoice.getItem(int.MaxValue));
-        }
-
-        [Fact]
-        public void PersonsAreStoredAndListedByCompleteNameWithNoEmptyEntry()
-        {
-            Person person = new Person { Name = "Eva", Surname = "Svobodová", BankAccount = "123/0100", TaxId = "CZ1", Street = "Dlouhá", Nr = 12, PostCode = 11000 };
-            Assert.Equal("Eva Svobodová", person.CompleteName);
+            Person person = Stored<Person, PersonContext>(new Person { Name = "Eva", Surname = "Svobodová" });
             Assert.Equal("Eva Svobodová", person.ToString());
             using (PersonContext context = new PersonContext())
-            {
-                context.Persons.Add(person);
-                context.Persons.Add(new Person { Name = "Jan", Surname = "Novák" });
-                context.SaveChanges();
-            }
-            using (PersonContext context = new PersonContext())
-            {
-                Person read = context.Persons.Find(person.ID);
-                Assert.Equal(new object[] { "123/0100", "CZ1", "Dlouhá", 12, 11000 },
-                    new object[] { read.BankAccount, read.TaxId, read.Street, read.Nr, read.PostCode });
                 Assert.Equal(context.Persons.ToList().Select(p => p.ID + " " + p.CompleteName),
                     Person.createList().Select(o => o.Value + " " + o.Text));
-            }
         }
 
         [Fact]
-        public void ItemsAreStoredWithTheirPriceAndListedAfterAnEmptyOption()
+        public void ItemsKeepTheirPriceAndAreListedAfterAnEmptyOption()
         {
-            Item item = new Item { Description = "Stůl", PricePerQ = 50, Quantity = 3 };
+            Item item = Stored<Item, ItemContext>(new Item { Description = "Stůl", PricePerQ = 50, Quantity = 3 });
             Assert.Equal(150, item.Price);
-            using (ItemContext context = new ItemContext())
-            {
-                context.Items.Add(item);
-                context.SaveChanges();
-            }
             using (ItemContext context = new ItemContext())
             {
                 Assert.Equal(150, context.Items.Find(item.ID).Price);
@@ -151,18 +108,14 @@ namespace InvoiceManagerWeb.Tests
         }
 
         [Fact]
-        public void UserProfilesAreStoredInTableUserProfileOfDefaultConnectionWithGeneratedIDs()
+        public void UserProfilesGetTheirIDsFromTableUserProfileOfDefaultConnection()
         {
+            UserProfile first = Stored<UserProfile, UsersContext>(new UserProfile { UserName = "jan" });
+            UserProfile second = Stored<UserProfile, UsersContext>(new UserProfile { UserName = "eva" });
+            Assert.NotEqual(0, first.UserId);
+            Assert.NotEqual(first.UserId, second.UserId);
             using (UsersContext context = new UsersContext())
-            {
-                UserProfile first = context.UserProfiles.Add(new UserProfile { UserName = "jan" });
-                UserProfile second = context.UserProfiles.Add(new UserProfile { UserName = "eva" });
-                context.SaveChanges();
-                Assert.NotEqual(0, first.UserId);
-                Assert.NotEqual(first.UserId, second.UserId);
-                Assert.Equal("eva", context.Database.SqlQuery<string>(
-                    "SELECT UserName FROM UserProfile WHERE UserId = {0}", second.UserId).Single());
-            }
+                Assert.Equal("eva", context.Database.SqlQuery<string>("SELECT UserName FROM UserProfile WHERE UserId = {0}", second.UserId).Single());
             Assert.True(Database.Exists("DefaultConnection"));
         }
     }

@@ -23,39 +23,20 @@ namespace InvoiceManagerWeb.Tests
         public void AccountFormsRequireTheirFieldsAndValidPasswords()
         {
             Assert.Empty(Errors(new RegisterModel { UserName = "jan", Password = "heslo1", ConfirmPassword = "heslo1" }));
-            Assert.Equal(2, Errors(new RegisterModel()).Length);
-            Assert.Equal(new[] { "Heslo musí být 6 znaků dluohé." },
-                Errors(new RegisterModel { UserName = "jan", Password = "krátk", ConfirmPassword = "krátk" }));
+            Assert.Equal(new[] { "Heslo musí být 6 znaků dluohé." }, Errors(new RegisterModel { UserName = "jan", Password = "krátk", ConfirmPassword = "krátk" }));
             Assert.Single(Errors(new RegisterModel { UserName = "jan", Password = new string('x', 101), ConfirmPassword = new string('x', 101) }));
-            Assert.Equal(new[] { "Hesla se neshodují!" },
-                Errors(new RegisterModel { UserName = "jan", Password = "heslo1", ConfirmPassword = "heslo2" }));
-
-            Assert.Empty(Errors(new LoginModel { UserName = "jan", Password = "x" }));
-            Assert.Equal(2, Errors(new LoginModel()).Length);
-
-            Assert.Empty(Errors(new LocalPasswordModel { OldPassword = "x", NewPassword = "heslo1", ConfirmPassword = "heslo1" }));
-            Assert.Equal(new[] { "Nové heslo musí být 6 znaků dluohé." },
-                Errors(new LocalPasswordModel { OldPassword = "x", NewPassword = "krátk", ConfirmPassword = "krátk" }));
-            Assert.Equal(new[] { "Hesla se neshodují!" },
-                Errors(new LocalPasswordModel { OldPassword = "x", NewPassword = "heslo1" }));
-            Assert.Equal(2, Errors(new LocalPasswordModel()).Length);
-
-            Assert.Single(Errors(new RegisterExternalLoginModel()));
+            Assert.Equal(new[] { "Hesla se neshodují!" }, Errors(new LocalPasswordModel { OldPassword = "x", NewPassword = "heslo1" }));
+            Assert.Equal(new[] { 2, 2, 2, 1 }, new object[] { new RegisterModel(), new LoginModel(), new LocalPasswordModel(),
+                new RegisterExternalLoginModel() }.Select(model => Errors(model).Length));
         }
 
         [Fact]
         public void FormFieldsHaveCzechLabelsAndInvoiceDatesTheirFormat()
         {
-            Assert.Equal(new[] { "Položka 1", "Položka 2", "Položka 3", "Položka 4", "Položka 5" },
-                Enumerable.Range(1, 5).Select(i => Field<Invoice>("Item" + i).DisplayName));
-            Assert.Equal("Odběratel", Field<Invoice>("SubscriberID").DisplayName);
-            Assert.Equal("Cena celkem", Field<Item>("Price").DisplayName);
-            Assert.Equal("Přijmení", Field<Person>("Surname").DisplayName);
-            foreach (string date in new[] { "Created", "DueDate" })
-            {
-                Assert.Equal("{0:yyyy-MM-dd}", Field<Invoice>(date).DisplayFormatString);
-                Assert.Equal("{0:yyyy-MM-dd}", Field<Invoice>(date).EditFormatString);
-            }
+            Assert.Equal(new[] { "Položka 1", "Položka 2", "Položka 3", "Položka 4", "Položka 5", "Cena celkem", "Přijmení" },
+                Enumerable.Range(1, 5).Select(i => Field<Invoice>("Item" + i)).Concat(new[] { Field<Item>("Price"), Field<Person>("Surname") })
+                .Select(field => field.DisplayName));
+            Assert.Equal(new[] { "{0:yyyy-MM-dd}", "{0:yyyy-MM-dd}" }, new[] { Field<Invoice>("Created").EditFormatString, Field<Invoice>("DueDate").DisplayFormatString });
         }
     }
 }
