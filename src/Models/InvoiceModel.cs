@@ -69,8 +69,9 @@ namespace InvoiceManagerWeb.Models
         {
             if (ID == 0)
                 return "Neuvedeno";
-            PersonContext c = new PersonContext();
-            Person p = c.Persons.Find(ID);
+            Person p;
+            using (PersonContext c = new PersonContext())
+                p = c.Persons.Find(ID);
             if (p == null)
                 return "Neuvedeno";
             return p.CompleteName;
@@ -82,8 +83,9 @@ namespace InvoiceManagerWeb.Models
         {
             if (ID == 0)
                 return "Neuvedeno";
-            ItemContext c = new ItemContext();
-            Item i = c.Items.Find(ID);
+            Item i;
+            using (ItemContext c = new ItemContext())
+                i = c.Items.Find(ID);
             if (i == null)
                 return "Neuvedeno";
             return i.Description;

@@ -37,12 +37,12 @@ namespace InvoiceManagerWeb.Models
 
         public static SelectList createList()
         {
-            ItemContext c = new ItemContext();
             List<Item> l = new List<Item>();
             // A null first entry gives an empty option so that no item can be picked.
             l.Add(null);
             // Enumerating the DbSet loads every item from the database.
-            l.AddRange(c.Items);
+            using (ItemContext c = new ItemContext())
+                l.AddRange(c.Items);
             return new SelectList(l, "ID", "Description");
         }
     }

@@ -44,11 +44,11 @@ namespace InvoiceManagerWeb.Models
         /// </summary>
         public static SelectList createList()
         {
-            PersonContext c = new PersonContext();
             List<Person> l = new List<Person>();
             // Loads all persons so the list can bind to the computed CompleteName, which the
             // database cannot supply.
-            l.AddRange(c.Persons);
+            using (PersonContext c = new PersonContext())
+                l.AddRange(c.Persons);
             return new SelectList(l, "ID", "CompleteName");
         }
     }
